@@ -149,8 +149,8 @@ public class cls_Culture : IDisposable
     public cls_Culture(string guididPath,string rightpath)
     {
         int i = 0;
-        i = Assembly.GetExecutingAssembly().Location.LastIndexOf("\\");
-        string path = Assembly.GetExecutingAssembly().Location.Substring(0, i) + "\\SongGlodID.txt";
+        i = Assembly.GetExecutingAssembly().Location.LastIndexOf(Path.DirectorySeparatorChar);
+        string path = Assembly.GetExecutingAssembly().Location.Substring(0, i) + Path.DirectorySeparatorChar + "SongGlodID.txt";
         if (guididPath != "")
         {
             path = guididPath;

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using System.Threading;
 using System.Reflection;
+using Word;
 
 
 
@@ -246,12 +247,12 @@ namespace DaldeZo
             {
                 // Support files are taken from the folder of the executing assembly: Word.db,
                 // SongDate.txt, Song.ini and Singer.ini.
-                int subI = location.LastIndexOf(@"\");
+                int subI = location.LastIndexOf(Path.DirectorySeparatorChar);
                 location = location.Substring(0, subI);
-                dwPath = location + @"\Word.db";
-                songDateSql = location + @"\SongDate.txt";
-                songFilterPath = location + @"\Song.ini";
-                singerFilterPath = location + @"\Singer.ini";
+                dwPath = location + Path.DirectorySeparatorChar + "Word.db";
+                songDateSql = location + Path.DirectorySeparatorChar + "SongDate.txt";
+                songFilterPath = location + Path.DirectorySeparatorChar + "Song.ini";
+                singerFilterPath = location + Path.DirectorySeparatorChar + "Singer.ini";
                 //初试化GUID文件ID对应的cls_culture
                 InitClture(songGuidPath, correctGuidPath);
                 DTWord = GetDWdateBySQLife(DWPath);//汉字文字表
@@ -1765,10 +1766,10 @@ namespace DaldeZo
             foreach (string file in files)//对每一个歌曲操作
             {
                 path = file;
-                // The ID is the file name without its extension: "D:\songs\12345.mpg" gives index
-                // 9 and count 5, so "12345". It is not checked here; AppWriteSongHead rejects IDs
-                // that are not digits.
-                index = path.LastIndexOf("\\") + 1;
+                // The ID is the file name without its extension: with the platform's directory
+                // separator, "D:\songs\12345.mpg" gives index 9 and count 5, so "12345". It is not
+                // checked here; AppWriteSongHead rejects IDs that are not digits.
+                index = path.LastIndexOf(Path.DirectorySeparatorChar) + 1;
                 count = path.LastIndexOf(".") - index;
                 if (index > 1 && count > 0)
                 {
