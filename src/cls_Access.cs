@@ -336,11 +336,9 @@ namespace DaldeZo
                 foreach (var f in files)
                 {
                     string f1 = f;
-                    // Drops the first three characters and the trailing ".mpg". For example,
-                    // "D:\0123.mpg" (11 characters) becomes Substring(3, 4) = "0123". The "0"/"9"
-                    // test below relies on the path having exactly a three-character prefix such
-                    // as a drive root.
-                    string s = f1.Substring(3, f1.Length - 7);
+                    // The file's name without its ".mpg", so "D:\songs\0123.mpg" gives "0123" for
+                    // the "0"/"9" test below.
+                    string s = System.IO.Path.GetFileNameWithoutExtension(f1);
                     if (IsNotWrite)
                     {
                         if (!s.StartsWith("0") && !s.StartsWith("9"))
@@ -602,9 +600,9 @@ namespace DaldeZo
                 foreach (var f in files)
                 {
                     string f1 = f;
-                    // Same name trimming as AddByFile. The first three characters of the path and
-                    // the four-character extension are removed before the "0"/"9" test.
-                    string s = f1.Substring(3, f1.Length - 7);
+                    // Same name as AddByFile: the file's name without its extension, for the
+                    // "0"/"9" test.
+                    string s = System.IO.Path.GetFileNameWithoutExtension(f1);
                     if (IsNotWrite)
                     {
                         if (!s.StartsWith("0") && !s.StartsWith("9"))
