@@ -305,19 +305,19 @@ public class cls_Culture : IDisposable
                 // A rule containing "*" loses its last character and the title is cut where the
                 // remainder first occurs, keeping the trimmed text before it. So "Live*" turns
                 // "Hello Live 2" into "Hello". Other rules remove every occurrence of the rule
-                // text. Each rule starts from the original title.
+                // text. Each rule works on the result of the rules before it.
                 if (iSong.IndexOf("*") != -1)
                 {
                     iSong = iSong.Substring(0, iSong.Length - 1);
-                    i = sSong.IndexOf(iSong);
+                    i = song.IndexOf(iSong);
                     if (i != -1)
                     {
-                        song = sSong.Substring(0, i).Trim();
+                        song = song.Substring(0, i).Trim();
                     }
                 }
                 else
                 {
-                    song = sSong.Replace(iSong, "");
+                    song = song.Replace(iSong, "");
                 }
             }
         }
