@@ -611,8 +611,8 @@ namespace DaldeZo
             char[] cs = { ' ', '-', '~' };
             // Splits on space, '-' and '~'. A numeric token is kept whole and a letter token gives
             // its first letter in upper case, so "ABC 123" gives "A123". Any other token,
-            // including an empty one from doubled separators, appends the dictionary spelling of
-            // the whole name, once per such token.
+            // including an empty one from doubled separators, appends its own dictionary
+            // spelling.
             string[] sNameLetter = songName.Split(cs);
             if (songName == "")//如果为空
             {
@@ -630,7 +630,7 @@ namespace DaldeZo
                 }
                 else
                 {
-                    sQindex += GetQindex(songName);
+                    sQindex += GetQindex(s);
                 }
             }
             return sQindex;
