@@ -7,21 +7,6 @@ using Xunit;
 
 public class AccessTests
 {
-    internal static SongHead Song(string id, string magic)
-    {
-        SongHead song = new SongHead();
-        song.MagicID = magic;
-        song.ID = id;
-        song.GlodID = "G" + id;
-        song.SingName = "Song " + id;
-        song.Singer = "Jay";
-        song.Qindex = "S";
-        song.data = "2001-2-3";
-        song.Anlog = "L";
-        song.FileLeng = "4096";
-        return song;
-    }
-
     static cls_Access NewDatabase(out string path)
     {
         path = Path.Combine(SongFileTests.NewDir(), "songs.mdb");
@@ -87,9 +72,9 @@ public class AccessTests
         cls_Song cs = new cls_Song();
         foreach (string id in new[] { "1001", "0002", "9003" })
         {
-            cs.WriteFile(SongFileTests.NewSongFile(dir, id + ".mpg", 3000), Song(id, "SKYCV3"), new Star(), true);
+            cs.WriteFile(SongFileTests.NewSongFile(dir, id + ".mpg", 3000), SongFileTests.Song(id, "SKYCV3"), new Star(), true);
         }
-        cs.WriteFile(SongFileTests.NewSongFile(dir, "1004.mpg", 3000), Song("1004", "SKYCV2"), new Star(), false);
+        cs.WriteFile(SongFileTests.NewSongFile(dir, "1004.mpg", 3000), SongFileTests.Song("1004", "SKYCV2"), new Star(), false);
         SongFileTests.NewSongFile(dir, "1005.mpg", 3000);
         cls_Access db = NewDatabase(out _);
         db.CreateTable("90005");
@@ -116,10 +101,10 @@ public class AccessTests
     {
         cls_Access db = NewDatabase(out _);
         db.CreateTable("90005");
-        SongHead badDate = Song("1003", "SKYCV2");
+        SongHead badDate = SongFileTests.Song("1003", "SKYCV2");
         badDate.data = "not a date";
 
-        Assert.True(db.AddByList(new ArrayList { Song("1001", "SKYCV3"), Song("1002", "SKYCV2"), badDate, Song("", "SKYCV3") }));
+        Assert.True(db.AddByList(new ArrayList { SongFileTests.Song("1001", "SKYCV3"), SongFileTests.Song("1002", "SKYCV2"), badDate, SongFileTests.Song("", "SKYCV3") }));
 
         DataTable rows = db.ExceCammand("select ID, GlodID, DATE, Anlog, FileLeng from 90005 order by ID");
         Assert.Equal(3, rows.Rows.Count);
@@ -131,7 +116,7 @@ public class AccessTests
 
         cls_Access standard = NewDatabase(out _);
         standard.CreateStandardTable("90005");
-        Assert.True(standard.AddStandardTableByList(new ArrayList { Song("2001", "SKYCV3") }));
+        Assert.True(standard.AddStandardTableByList(new ArrayList { SongFileTests.Song("2001", "SKYCV3") }));
         DataTable list = new DataTable();
         foreach (string column in new[] { "ID", "Name", "Actor", "Language", "LengThes", "Type", "DiskName", "File_Loca", "Area", "MtvOrVcd", "Sex", "BiHua", "Temp", "Qindex", "Hothit", "Date" })
         {
@@ -145,6 +130,6 @@ public class AccessTests
         Assert.Equal("2002", rows.Rows[1]["ID"]);
         Assert.Equal("Hello", rows.Rows[1]["NAME"]);
         Assert.Equal(new DateTime(1900, 1, 1), rows.Rows[1]["DATE"]);
-        Assert.False(standard.AddByList(new ArrayList { Song("2003", "SKYCV3") }));
+        Assert.False(standard.AddByList(new ArrayList { SongFileTests.Song("2003", "SKYCV3") }));
     }
 }

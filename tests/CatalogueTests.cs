@@ -13,13 +13,13 @@ public class CatalogueTests
         string path = Path.Combine(dir, "songs.mdb");
         cls_Access db = new cls_Access(path);
         db.CreateTable("90005");
-        SongHead first = AccessTests.Song("1001", "SKYCV3");
+        SongHead first = SongFileTests.Song("1001", "SKYCV3");
         first.SingName = "你好 爱";
         first.Language = "国语";
         first.sex = "HM";
         first.data = "not a date";
         first.Qindex = "";
-        SongHead second = AccessTests.Song("1002", "SKYCV3");
+        SongHead second = SongFileTests.Song("1002", "SKYCV3");
         second.SingName = "Hello (Live)";
         second.Singer = "Ann";
         db.AddByList(new ArrayList { first, second });

@@ -18,18 +18,19 @@ public class SongFileTests
         return path;
     }
 
-    static SongHead Head()
+    internal static SongHead Song(string id, string magic)
     {
-        SongHead head = new SongHead();
-        head.ID = "1001";
-        head.SingName = "你好";
-        head.Singer = "Jay";
-        head.Language = "国语";
-        head.Qindex = "NH";
-        head.data = "2001-2-3";
-        head.Anlog = "L";
-        head.FileLeng = "4000";
-        return head;
+        SongHead song = new SongHead();
+        song.MagicID = magic;
+        song.ID = id;
+        song.GlodID = "G" + id;
+        song.SingName = "Song " + id;
+        song.Singer = "Jay";
+        song.Qindex = "S";
+        song.data = "2001-2-3";
+        song.Anlog = "L";
+        song.FileLeng = "4096";
+        return song;
     }
 
     [Theory]
@@ -42,10 +43,13 @@ public class SongFileTests
         star.Actor = "Jay";
         star.Sex = "HM";
         star.Qindex = "J0000";
+        SongHead song = Song("1001", magic);
+        song.SingName = "你好";
+        song.Language = "国语";
         cls_Song cs = new cls_Song();
 
         Assert.False(cs.IsWriten(file));
-        Assert.True(cs.WriteFile(file, Head(), star, isNewTable));
+        Assert.True(cs.WriteFile(file, song, star, isNewTable));
 
         Assert.Equal(3072, new FileInfo(file).Length);
         Assert.True(cs.IsWriten(file));
@@ -55,7 +59,7 @@ public class SongFileTests
         Assert.Equal("你好", read.SingName);
         Assert.Equal("国语", read.Language);
         Assert.Equal("2001-02-03", read.data);
-        Assert.Equal(isNewTable ? "4000" : null, read.FileLeng);
+        Assert.Equal(isNewTable ? "4096" : null, read.FileLeng);
         Assert.True(cs.ReadFileToSongStar(file, out SongHead head, out Star readStar));
         Assert.Equal("Jay", head.Singer);
         Assert.Equal("Jay", readStar.Actor);
@@ -69,7 +73,7 @@ public class SongFileTests
         string dir = NewDir();
         cls_Song cs = new cls_Song();
         string source = NewSongFile(dir, "source.mpg", 2048);
-        cs.WriteFile(source, Head(), new Star(), false);
+        cs.WriteFile(source, Song("1001", "SKYCV3"), new Star(), false);
         byte[] bytes = new byte[4096];
         System.Array.Copy(File.ReadAllBytes(source), 1024, bytes, 532, 1024);
         string file = Path.Combine(dir, "1001.mpg");
@@ -82,7 +86,7 @@ public class SongFileTests
         Assert.True(cs.IsWriten(file));
         SongHead read = cs.ReadFile(file);
         Assert.Equal("SKYCV3", read.MagicID);
-        Assert.Equal("你好", read.SingName);
+        Assert.Equal("Song 1001", read.SingName);
     }
 
     [Fact]
@@ -128,7 +132,7 @@ public class SongFileTests
         Assert.Equal("找不到[" + missing + "]文件", cs.Message);
         Assert.False(cs.ReadFileToSongStar(missing, out head, out star));
         Assert.False(cs.IsWriten(missing));
-        Assert.False(cs.WriteFile(missing, Head(), star, true));
+        Assert.False(cs.WriteFile(missing, Song("1001", "SKYCV3"), star, true));
         Assert.False(cs.WriteFile(blank, new SongHead(), star, true));
     }
 }
