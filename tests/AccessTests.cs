@@ -50,15 +50,16 @@ public class AccessTests
     public void CommandsAndQueriesRun()
     {
         cls_Access db = NewDatabase(out _);
-        db.CreateStandardTable("90006");
+        db.CreateTable("90005");
+        db.AddByList(new ArrayList { SongFileTests.Song("1001", "SKYCV3") });
 
-        Assert.True(db.UpdateCammand("insert into [90006] (ACTOR, SEX, DATE) values ('Jay', 'HM', '2001-02-03')"));
-        DataTable rows = db.ExceCammand("select ACTOR, SEX, DATE from [90006]");
-
-        Assert.Equal("HM", rows.Rows[0]["SEX"]);
+        DataTable rows = db.ExceCammand("select ID, ACTOR, DATE from 90005");
+        Assert.Equal("Jay", rows.Rows[0]["ACTOR"]);
         Assert.Equal(new DateTime(2001, 2, 3), rows.Rows[0]["DATE"]);
+        Assert.True(db.UpdateCammand("delete from 90005"));
+        Assert.Empty(db.ExceCammand("select ID from 90005").Rows);
 
-        Assert.False(db.UpdateCammand("update nowhere set x = 1"));
+        Assert.False(db.UpdateCammand("delete from nowhere"));
         Assert.Contains("nowhere", db.Message);
         db.Message = "";
         Assert.Null(db.ExceCammand("select * from nowhere"));
