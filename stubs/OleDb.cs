@@ -184,12 +184,6 @@ namespace System.Data.OleDb
 
     public class OleDbDataAdapter : DbDataAdapter
     {
-        public new OleDbCommand SelectCommand
-        {
-            get { return (OleDbCommand)base.SelectCommand; }
-            set { base.SelectCommand = value; }
-        }
-
         public new OleDbCommand InsertCommand
         {
             get { return (OleDbCommand)base.InsertCommand; }
