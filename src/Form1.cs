@@ -291,11 +291,9 @@ public class cls_Culture : IDisposable
     public string GetGlodID(ref string song, ref string Singer, string id, DataTable DTSong, DataTable DTSinger)
     {
         
-        string sSong = null;
         DataRow dr = null;
         string iSong = null;
         int i = 0;
-        sSong = song;
         if (DTSong != null)
         {
             foreach (DataRow drTemp in DTSong.Rows)
