@@ -421,6 +421,7 @@ public class cls_Culture : IDisposable
                     return false;
                 }
             }
+            return true;
         }
         else
         {

@@ -170,7 +170,9 @@ public class CatalogueTests
 
         Assert.Equal("G-2", culture.Compare("Hello", "annVSbob"));
         Assert.True(culture.CompareSinger("Ann^Bob", "ANN^BOB"));
+        Assert.Equal("G-2", culture.Compare("Hello", "Bob VS Ann"));
         Assert.False(culture.CompareSinger("Ann^Bob", "Ann"));
+        Assert.Equal("", culture.Compare("Hello", "Bob"));
         Assert.Equal("", culture.Compare("Hello", "Carl"));
         Assert.Equal(3, culture.DTCulture.Rows.Count);
     }
