@@ -303,7 +303,12 @@ public class cls_Culture : IDisposable
                 // A rule containing "*" loses its last character and the title is cut where the
                 // remainder first occurs, keeping the trimmed text before it. So "Live*" turns
                 // "Hello Live 2" into "Hello". Other rules remove every occurrence of the rule
-                // text. Each rule works on the result of the rules before it.
+                // text. Each rule works on the result of the rules before it. An empty rule (a
+                // blank line) is skipped, because String.Replace throws on an empty search value.
+                if (iSong == "")
+                {
+                    continue;
+                }
                 if (iSong.IndexOf("*") != -1)
                 {
                     iSong = iSong.Substring(0, iSong.Length - 1);

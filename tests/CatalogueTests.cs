@@ -152,6 +152,7 @@ public class CatalogueTests
         cls_File rules = new cls_File("", "");
         DataTable titleRules = rules.CreateSong();
         titleRules.Rows.Add("(Live)");
+        titleRules.Rows.Add("");
         titleRules.Rows.Add("[MTV]*");
         titleRules.Rows.Add("(Remix)");
         DataTable singerRules = rules.CreateSinger();
