@@ -51,7 +51,7 @@ namespace DaldeZo
 
                 sTempstr = sResult.Substring(0, iPosBegin);
 
-                iPosBegin = sResult.IndexOf(")");
+                iPosBegin = sResult.IndexOf(")", iPosBegin);
 
                 if (iPosBegin <= 0)
                 {
@@ -76,7 +76,7 @@ namespace DaldeZo
 
                 sTempstr = sResult.Substring(0, iPosBegin);
 
-                iPosBegin = sResult.IndexOf("]");
+                iPosBegin = sResult.IndexOf("]", iPosBegin);
 
                 if (iPosBegin <= 0)
                 {

@@ -38,6 +38,7 @@ public class UtilsTests
         Assert.Equal("it`s a", Utils.FilterSQL(" it's;a\r\n "));
         Assert.Equal("Hello", Utils.FilterString("Hello (Live) [MTV]"));
         Assert.Equal("(Live)x", Utils.FilterString("(Live)x"));
+        Assert.Equal("a)b x]y", Utils.FilterString("a)b(c) x]y[z]"));
 
         Assert.Equal(new byte[] { 97, 98, 99, 0, 0 }, Utils.ByteToLength("abcdef", 4));
         Assert.Equal(new byte[] { 97, 98, 0, 0, 0 }, Utils.ByteToLength("ab", 4));
