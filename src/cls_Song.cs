@@ -920,7 +920,10 @@ namespace DaldeZo
                 //当前位置为空或者要写入的音频编号>当前位置,就需要过滤读取
                 if (_postionID == "" || Int64.Parse(sid) > Int64.Parse(_postionID))
                 {
-                    rows = SongRows.Select(" ID= '" + sid + "'");
+                    lock (lockObj)
+                    {
+                        rows = SongRows.Select(" ID= '" + sid + "'");
+                    }
                     if (rows != null && rows.Length > 0)//行数大于0
                     {
                         row = rows[0];
@@ -938,7 +941,10 @@ namespace DaldeZo
             }
             // Runs on every path, including after the background pass has finished or has already
             // passed this ID.
-            rows = SongRows.Select(" ID= '" + sid + "'");
+            lock (lockObj)
+            {
+                rows = SongRows.Select(" ID= '" + sid + "'");
+            }
             if (rows != null && rows.Length > 0)
             {
                 row = rows[0];
@@ -1681,8 +1687,14 @@ namespace DaldeZo
             }
             if (xmlStream != null)
             {
-                DWDT.ReadXml(xmlStream);//读取自己的词典文件Word.xml
-                xmlStream.Close();
+                try
+                {
+                    DWDT.ReadXml(xmlStream);//读取自己的词典文件Word.xml
+                }
+                finally
+                {
+                    xmlStream.Close();
+                }
                 xmlStream = null;
             }
             return DWDT;
