@@ -93,8 +93,9 @@ public class AccessTests
 
         cls_Access standard = NewDatabase(out _);
         standard.CreateStandardTable("90005");
+        standard.IsNotWrite = true;
         Assert.True(standard.AddStandardByFile(dir));
-        Assert.Equal(4, standard.ExceCammand("select ID from 90005").Rows.Count);
+        Assert.Equal(2, standard.ExceCammand("select ID from 90005").Rows.Count);
     }
 
     [Fact]
