@@ -255,7 +255,7 @@ namespace DaldeZo
                 singerFilterPath = location + Path.DirectorySeparatorChar + "Singer.ini";
                 //初试化GUID文件ID对应的cls_culture
                 InitClture(songGuidPath, correctGuidPath);
-                DTWord = GetDWdateBySQLife(DWPath);//汉字文字表
+                DTWord = GetDWdateBySQLite(DWPath);//汉字文字表
                 DTSongPublicDate = GetSongPublicDate(songDateSql);//读取歌曲公布时间表
                 // The GUID mapping and filter tables must be ready before any UpdateRow runs,
                 // since GetGlodID reads cls_cult, DTSong and DTSinger.
@@ -447,7 +447,7 @@ namespace DaldeZo
             if (wordPath != "")
             {
                 //读取文字表
-                DTWord = GetDWdateBySQLife(wordPath);
+                DTWord = GetDWdateBySQLite(wordPath);
             }
             if (publicSongDatePath != "")
             {
@@ -1655,10 +1655,10 @@ namespace DaldeZo
         /// </summary>
         ///<param name="path">词典路径</param>
         /// <returns>单子词典</returns>
-        public DataTable GetDWdateBySQLife(string path)
+        public DataTable GetDWdateBySQLite(string path)
         {
             DataTable DWDT = new DataTable("Word");
-            SQLLifeDBManager sqlManager = new SQLLifeDBManager(path, "");//汉字拼音文件
+            SQLiteDBManager sqlManager = new SQLiteDBManager(path, "");//汉字拼音文件
             DWDT = sqlManager.GetAllWord();
             return DWDT;
         }

@@ -49,18 +49,18 @@ public class CatalogueFileTests
         string dir = SongFileTests.NewDir();
         cls_Song cs = new cls_Song();
 
-        cs.DTWord = cs.GetDWdateBySQLife(MakeWordDb(dir));
+        cs.DTWord = cs.GetDWdateBySQLite(MakeWordDb(dir));
         Assert.Equal(3, cs.DTWord.Rows.Count);
         Assert.Equal("NH000", cs.GetBiHua("你好"));
         Assert.Equal("NH", cs.GetQindex("你好"));
 
         string missing = Path.Combine(dir, "missing.db");
-        cs.DTWord = cs.GetDWdateBySQLife(missing);
+        cs.DTWord = cs.GetDWdateBySQLite(missing);
         Assert.Empty(cs.DTWord.Rows);
         Assert.False(File.Exists(missing));
         Assert.Equal("00000", cs.GetBiHua("你好"));
         File.WriteAllText(Path.Combine(dir, "empty.db"), "");
-        Assert.Empty(cs.GetDWdateBySQLife(Path.Combine(dir, "empty.db")).Rows);
+        Assert.Empty(cs.GetDWdateBySQLite(Path.Combine(dir, "empty.db")).Rows);
 
         DataTable builtIn = cs.GetDWdate(Path.Combine(dir, "Word.xml"));
         Assert.NotEmpty(builtIn.Rows);

@@ -182,7 +182,7 @@ public class CatalogueTests
     public void IndexCodesAreComputed()
     {
         cls_Song cs = new cls_Song();
-        cs.DTWord = cs.GetDWdateBySQLife(CatalogueFileTests.MakeWordDb(SongFileTests.NewDir()));
+        cs.DTWord = cs.GetDWdateBySQLite(CatalogueFileTests.MakeWordDb(SongFileTests.NewDir()));
         cs.DTSongPublicDate = cs.GetSongPublicDate("");
 
         Assert.Equal("NHA00", cs.GetBiHua("你好爱"));

@@ -8,7 +8,7 @@ namespace Word
     /// Reads the single-character dictionary Word.db, an SQLite file: table Word with the columns
     /// Chiese (one Chinese character), Codes (its code) and Spell (its spelling).
     /// </summary>
-    public class SQLLifeDBManager
+    public class SQLiteDBManager
     {
         private string sConn = "";
 
@@ -16,7 +16,7 @@ namespace Word
         /// The file is opened read-only, so a missing file is never created. An empty password
         /// means none.
         /// </summary>
-        public SQLLifeDBManager(string path, string password)
+        public SQLiteDBManager(string path, string password)
         {
             SqliteConnectionStringBuilder builder = new SqliteConnectionStringBuilder();
             builder.DataSource = path;
