@@ -128,8 +128,8 @@ namespace DaldeZo
             // These two writes keep at most iLength - 1 content bytes and always end the buffer
             // with two zero bytes. For example, with iLength 4 and "abcdef", the result is a, b,
             // c, 0, 0.
-            arrResult[iLength - 1] = (byte)0;
-            arrResult[iLength] = (byte)0;
+            arrResult[iLength - 1] = 0;
+            arrResult[iLength] = 0;
 
             return arrResult;
         }
@@ -168,13 +168,13 @@ namespace DaldeZo
             // bytes. Copying stops at the first zero byte, and anything after it is ignored.
             for (int i = 0; i <= iLength; i++)
             {
-                if (arrByte[i] == (byte)0)
+                if (arrByte[i] == 0)
                     break;
                 arrByteTemp[i] = arrByte[i];
             }
 
             //去掉空字符串
-            if (arrByteTemp[0] == (byte)0)
+            if (arrByteTemp[0] == 0)
             {
                 return "";
             }
