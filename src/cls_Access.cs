@@ -335,15 +335,14 @@ namespace DaldeZo
                 string[] files = System.IO.Directory.GetFiles(path, "*.mpg");
                 foreach (var f in files)
                 {
-                    string f1 = f;
                     // The file's name without its ".mpg", so "D:\songs\0123.mpg" gives "0123" for
                     // the "0"/"9" test below.
-                    string s = System.IO.Path.GetFileNameWithoutExtension(f1);
+                    string s = System.IO.Path.GetFileNameWithoutExtension(f);
                     if (IsNotWrite)
                     {
                         if (!s.StartsWith("0") && !s.StartsWith("9"))
                         {
-                            mSong = cs.ReadFile(f1);
+                            mSong = cs.ReadFile(f);
                         }
                         else
                         {
@@ -354,7 +353,7 @@ namespace DaldeZo
                     }
                     else
                     {
-                        mSong = cs.ReadFile(f1);
+                        mSong = cs.ReadFile(f);
                     }
                     // Entries with a null or empty ID produce no row and do not advance count.
                     if (mSong.ID != null && mSong.ID!="")
@@ -429,11 +428,11 @@ namespace DaldeZo
                         // Stripping "\0" first means an all-padding date counts as empty and gets
                         // the 1900-1-1 default. If the text is not empty but does not parse, DATE
                         // stays DBNull and only msg records it.
-                        if (mSong.data != null && mSong.data.ToString().Replace("\0", "") != "")
+                        if (mSong.data != null && mSong.data.Replace("\0", "") != "")
                         {
                             try
                             {
-                                nrow["DATE"] = DateTime.Parse(mSong.data.ToString().Replace("\0", ""));
+                                nrow["DATE"] = DateTime.Parse(mSong.data.Replace("\0", ""));
                             }
                             catch (Exception ex)
                             {
@@ -599,15 +598,14 @@ namespace DaldeZo
                 string[] files = System.IO.Directory.GetFiles(path, "*.mpg");
                 foreach (var f in files)
                 {
-                    string f1 = f;
                     // Same name as AddByFile: the file's name without its extension, for the
                     // "0"/"9" test.
-                    string s = System.IO.Path.GetFileNameWithoutExtension(f1);
+                    string s = System.IO.Path.GetFileNameWithoutExtension(f);
                     if (IsNotWrite)
                     {
                         if (!s.StartsWith("0") && !s.StartsWith("9"))
                         {
-                            mSong = cs.ReadFile(f1);
+                            mSong = cs.ReadFile(f);
                         }
                         else
                         {
@@ -616,7 +614,7 @@ namespace DaldeZo
                     }
                     else
                     {
-                        mSong = cs.ReadFile(f1);
+                        mSong = cs.ReadFile(f);
                     }
 
                           if (mSong.ID != null && mSong.ID!="")
@@ -682,11 +680,11 @@ namespace DaldeZo
                         {
                             nrow["TEMP"] = mSong.temp.Replace("\0", "");
                         }
-                        if (mSong.data != null && mSong.data.ToString().Replace("\0", "") != "")
+                        if (mSong.data != null && mSong.data.Replace("\0", "") != "")
                         {
                             try
                             {
-                                nrow["DATE"] = DateTime.Parse(mSong.data.ToString().Replace("\0", ""));
+                                nrow["DATE"] = DateTime.Parse(mSong.data.Replace("\0", ""));
                             }
                             catch (Exception ex)
                             {
@@ -729,7 +727,6 @@ namespace DaldeZo
         /// </summary>
         public bool AddByList(ArrayList list)
         {
-            cls_Song cs = new cls_Song();
             //创建连接对象.
             OleDbConnection con = null;
             OleDbDataAdapter da = new OleDbDataAdapter();
@@ -865,11 +862,11 @@ namespace DaldeZo
                         {
                             nrow["TEMP"] = mSong.temp.Replace("\0", "");
                         }
-                        if (mSong.data != null && mSong.data.ToString().Replace("\0", "") != "")
+                        if (mSong.data != null && mSong.data.Replace("\0", "") != "")
                         {
                             try
                             {
-                                nrow["DATE"] = DateTime.Parse(mSong.data.ToString().Replace("\0", ""));
+                                nrow["DATE"] = DateTime.Parse(mSong.data.Replace("\0", ""));
                             }
                             catch (Exception ex)
                             {
@@ -984,7 +981,6 @@ namespace DaldeZo
         /// </summary>
         public bool AddStandardTableByList(ArrayList list)
         {
-            cls_Song cs = new cls_Song();
             //创建连接对象.
             OleDbConnection con = null;
             OleDbDataAdapter da = new OleDbDataAdapter();
@@ -1094,11 +1090,11 @@ namespace DaldeZo
                         {
                             nrow["TEMP"] = mSong.temp.Replace("\0", "");
                         }
-                        if (mSong.data != null && mSong.data.ToString().Replace("\0", "") != "")
+                        if (mSong.data != null && mSong.data.Replace("\0", "") != "")
                         {
                             try
                             {
-                                nrow["DATE"] = DateTime.Parse(mSong.data.ToString().Replace("\0", ""));
+                                nrow["DATE"] = DateTime.Parse(mSong.data.Replace("\0", ""));
                             }
                             catch (Exception ex)
                             {
@@ -1141,7 +1137,6 @@ namespace DaldeZo
         /// </summary>
         public bool AddByDataTable(DataTable list)
         {
-            cls_Song cs = new cls_Song();
             //创建连接对象.
             OleDbConnection con = null;
             OleDbDataAdapter da = new OleDbDataAdapter();
