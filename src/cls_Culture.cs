@@ -102,14 +102,11 @@ public class cls_File
     {
         try
         {
-            DataRow dr = null;
-            string sWrite = null; 
             using (StreamWriter sw = new StreamWriter(sSong))
             {
                 
-                foreach (DataRow drTemp in DTSong.Rows)
+                foreach (DataRow dr in DTSong.Rows)
                 {
-                    dr = drTemp;
                     sw.WriteLine(dr[0]);
                 }
                 sw.Close();
@@ -117,11 +114,9 @@ public class cls_File
 
             using (StreamWriter sw = new StreamWriter(sSinger))
             {
-                foreach (DataRow drTemp in DTSinger.Rows)
+                foreach (DataRow dr in DTSinger.Rows)
                 {
-                    dr = drTemp;
-                    sWrite = dr[0] + "`" + dr[1];
-                    sw.WriteLine(sWrite);
+                    sw.WriteLine(dr[0] + "`" + dr[1]);
                 }
                 sw.Close();
             }
@@ -256,13 +251,13 @@ public class cls_Culture : IDisposable
 
 
                         row = table.NewRow();
-                        row["ID"] = array[0].ToString();//ID
-                        row["Song"] = Utils.FilterSQL(array[1].ToString());//song
-                        row["Singer"] = Utils.FilterSQL(array[2].ToString());//Singer
+                        row["ID"] = array[0];//ID
+                        row["Song"] = Utils.FilterSQL(array[1]);//song
+                        row["Singer"] = Utils.FilterSQL(array[2]);//Singer
                         if (array.Length == 5)
                         {
-                            row["Language"] = array[3].ToString();
-                            row["MtvOrVcd"] = array[4].ToString();
+                            row["Language"] = array[3];
+                            row["MtvOrVcd"] = array[4];
                             
                         }
                         
@@ -291,28 +286,26 @@ public class cls_Culture : IDisposable
     public string GetGlodID(ref string song, ref string Singer, string id, DataTable DTSong, DataTable DTSinger)
     {
         
-        DataRow dr = null;
-        string iSong = null;
+        string sRule = null;
         int i = 0;
         if (DTSong != null)
         {
-            foreach (DataRow drTemp in DTSong.Rows)
+            foreach (DataRow dr in DTSong.Rows)
             {
-                dr = drTemp;
-                iSong = dr[0].ToString().Trim();
+                sRule = dr[0].ToString().Trim();
                 // A rule containing "*" loses its last character and the title is cut where the
                 // remainder first occurs, keeping the trimmed text before it. So "Live*" turns
                 // "Hello Live 2" into "Hello". Other rules remove every occurrence of the rule
                 // text. Each rule works on the result of the rules before it. An empty rule (a
                 // blank line) is skipped, because String.Replace throws on an empty search value.
-                if (iSong == "")
+                if (sRule == "")
                 {
                     continue;
                 }
-                if (iSong.IndexOf("*") != -1)
+                if (sRule.IndexOf("*") != -1)
                 {
-                    iSong = iSong.Substring(0, iSong.Length - 1);
-                    i = song.IndexOf(iSong);
+                    sRule = sRule.Substring(0, sRule.Length - 1);
+                    i = song.IndexOf(sRule);
                     if (i != -1)
                     {
                         song = song.Substring(0, i).Trim();
@@ -320,7 +313,7 @@ public class cls_Culture : IDisposable
                 }
                 else
                 {
-                    song = song.Replace(iSong, "");
+                    song = song.Replace(sRule, "");
                 }
             }
         }
@@ -328,9 +321,8 @@ public class cls_Culture : IDisposable
 
         if (DTSinger != null)
         {
-            foreach (DataRow drTemp in DTSinger.Rows)
+            foreach (DataRow dr in DTSinger.Rows)
             {
-                dr = drTemp;
                 // Empty originals are skipped, because String.Replace throws on an empty search
                 // value. Replacements run in table order, each on the previous result.
                 if (dr[0].ToString() != "")
@@ -382,9 +374,8 @@ public class cls_Culture : IDisposable
             // the first whose singer fits wins.
             row = DTCulture.Select(" Song= '" + (sName ?? "").Replace("'", "''") + "'");
         }
-        catch (Exception er)
+        catch (Exception)
         {
-            string ss = er.Message;
         }
         if (row != null)
         {
