@@ -205,8 +205,7 @@ namespace DaldeZo
             // A foreground thread (the default), so it keeps the process alive until the singer
             // table has loaded.
             Thread thead = new Thread(pt);
-            object param = path;
-            thead.Start(param);
+            thead.Start(path);
         }
 
         /// <summary>
@@ -736,7 +735,6 @@ namespace DaldeZo
         {
             DataRow[] rows = null;
             string strSql = "";
-            string songInfo = songName;
             // This default is returned when the name is empty, when no row matches, or when the
             // table is missing.
             string publicDate = "1900-1-1";
@@ -747,7 +745,7 @@ namespace DaldeZo
                     // Both sides pass through Utils.FilterSQL (here in UpdateRow, there in
                     // GetSongPublicDate), so names compare in the same form. The first row whose
                     // singer matches exactly wins.
-                    strSql = "SongName='" + songInfo + "'";
+                    strSql = "SongName='" + songName + "'";
                     rows = DTSongPublicDate.Select(strSql);
                 }
                 catch (Exception er)
@@ -896,7 +894,6 @@ namespace DaldeZo
             // rejected, while "007" passes.
             Regex reg = new Regex(@"^[0-9]*[1-9][0-9]*$");//正则表达式，判断非零数字
             string retMsg = "";
-            string sid;
 
             //非零数字返回真
             if (!reg.IsMatch(songid))//如果不是数字
@@ -904,8 +901,6 @@ namespace DaldeZo
                 return false;
             }
 
-            sid = songid;
-            string path = songPath;
             if (SongRows == null)
             {
                 Message = "数据库的载入失败！";
@@ -918,11 +913,11 @@ namespace DaldeZo
             if (!IsInitBD)
             {
                 //当前位置为空或者要写入的音频编号>当前位置,就需要过滤读取
-                if (_postionID == "" || Int64.Parse(sid) > Int64.Parse(_postionID))
+                if (_postionID == "" || Int64.Parse(songid) > Int64.Parse(_postionID))
                 {
                     lock (lockObj)
                     {
-                        rows = SongRows.Select(" ID= '" + sid + "'");
+                        rows = SongRows.Select(" ID= '" + songid + "'");
                     }
                     if (rows != null && rows.Length > 0)//行数大于0
                     {
@@ -930,7 +925,7 @@ namespace DaldeZo
                     }
                     else
                     {
-                        Message = "在数据库找不到[" + path + "]的记录,扫描时间:" + DateTime.Now.ToString();
+                        Message = "在数据库找不到[" + songPath + "]的记录,扫描时间:" + DateTime.Now.ToString();
                         return false;//写入文件失败
                     }
                     if (!UpdateRow(row, false))//新建Guid和更新row
@@ -943,7 +938,7 @@ namespace DaldeZo
             // passed this ID.
             lock (lockObj)
             {
-                rows = SongRows.Select(" ID= '" + sid + "'");
+                rows = SongRows.Select(" ID= '" + songid + "'");
             }
             if (rows != null && rows.Length > 0)
             {
@@ -951,7 +946,7 @@ namespace DaldeZo
             }
             else
             {
-                Message = "在数据库找不到[" + path + "]的记录,扫描时间:" + DateTime.Now.ToString();
+                Message = "在数据库找不到[" + songPath + "]的记录,扫描时间:" + DateTime.Now.ToString();
                 return false;
             }
             sName = row["G.NAME"] == null ? "" : row["G.NAME"].ToString();//获取歌曲名称
@@ -959,9 +954,9 @@ namespace DaldeZo
             sSinger = row["G.ACTOR"] == null ? "" : row["G.ACTOR"].ToString();//获取歌手名称
             sGlodID = row["G.SongGlodID"] == null ? "" : row["G.SongGlodID"].ToString();//就是FileID的ID+"_"+DataBaseID
             //写入文件失败
-            if (!WriteFileByRow(path, row, sBiHua, sGlodID, sName, sSinger, isNewTable, out retMsg))
+            if (!WriteFileByRow(songPath, row, sBiHua, sGlodID, sName, sSinger, isNewTable, out retMsg))
             {
-                Message = "写入[" + path + "]文件失败:" + retMsg + ",写入时间:" + DateTime.Now.ToString();
+                Message = "写入[" + songPath + "]文件失败:" + retMsg + ",写入时间:" + DateTime.Now.ToString();
                 return false;
             }
             return true;//写入文件成功
@@ -1762,7 +1757,6 @@ namespace DaldeZo
             data.Columns.Add("ID");//列出歌曲的编号
             data.Columns.Add("PATH");//列出歌曲的路径
             string[] files = null;
-            string path = null;
             string sid = null;
             int index = 0;
             int count = 0;
@@ -1775,9 +1769,8 @@ namespace DaldeZo
             files = Directory.GetFiles(disk, "*.mpg");
             // Only this folder is searched, not subfolders. A three-letter extension pattern such
             // as "*.mpg" also matches longer extensions that begin with it.
-            foreach (string file in files)//对每一个歌曲操作
+            foreach (string path in files)//对每一个歌曲操作
             {
-                path = file;
                 // The ID is the file name without its extension: with the platform's directory
                 // separator, "D:\songs\12345.mpg" gives index 9 and count 5, so "12345". It is not
                 // checked here; AppWriteSongHead rejects IDs that are not digits.
